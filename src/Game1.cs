@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 
 
 namespace MeuJogo
@@ -47,27 +46,21 @@ namespace MeuJogo
         }
 
         /// <summary>
-        /// LoadGraphicsContent will be called once per game and is the place to load
+        /// LoadContent will be called once per game and is the place to load
         /// all of your content.
         /// </summary>
-        protected override void LoadGraphicsContent(bool loadAllContent)
+        protected override void LoadContent()
         {
-            if (loadAllContent)
-            {
-                meuModelo = content.Load<Model>("meumodelo");
-            }
+            meuModelo = content.Load<Model>("meumodelo");
         }
 
         /// <summary>
-        /// UnloadGraphicsContent will be called once per game and is the place to unload
+        /// UnloadContent will be called once per game and is the place to unload
         /// game-specific content.
         /// </summary>
-        protected override void UnloadGraphicsContent(bool unloadAllContent)
+        protected override void UnloadContent()
         {
-            if (unloadAllContent)
-            {
-                content.Unload();
-            }
+            content.Unload();
         }
 
         /// <summary>
