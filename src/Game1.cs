@@ -91,18 +91,16 @@ namespace MeuJogo
             if (receberTeclado.IsKeyDown(Keys.Right))
             {
                 Angle.X += 1f;
-                // Yaw wraps only when it lands exactly on 359 after the step, so 358 becomes 359
-                // and 359 resets to 0.
-                if (Angle.X + 1 == 360)
+                // Yaw stays within 0..359: the step past 359 wraps to 0.
+                if (Angle.X == 360)
                     Angle.X = 0;
             }
 
             if (receberTeclado.IsKeyDown(Keys.Left))
             {
                 Angle.X -= 1f;
-                // The check fires when yaw reaches 0 after decrementing, turning 0 into 359
-                // instead of leaving it there.
-                if (Angle.X - 1 == -1)
+                // The step below 0 wraps to 359.
+                if (Angle.X == -1)
                     Angle.X = 359;
             }
 

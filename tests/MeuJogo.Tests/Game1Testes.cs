@@ -81,7 +81,7 @@ namespace MeuJogo.Tests
         }
 
         [Fact]
-        public void SetasGiramACameraComPitchLimitado()
+        public void SetasGiramACameraComPitchLimitadoEYawEntre0E359()
         {
             using (Jogo jogo = new Jogo())
             {
@@ -92,11 +92,14 @@ namespace MeuJogo.Tests
                     jogo.Passo(Keys.Down);
                 Assert.Equal(-88, jogo.Campo<Vector2>("Angle").Y);
 
-                jogo.Passo(Keys.Right);
-                jogo.Passo(Keys.Right);
-                Assert.Equal(2, jogo.Campo<Vector2>("Angle").X);
-                jogo.Passo(Keys.Left);
-                Assert.Equal(1, jogo.Campo<Vector2>("Angle").X);
+                // Yaw steps by one and stays within 0..359.
+                float[] yaw = { 359, 358, 359, 0, 1 };
+                Keys[] setas = { Keys.Left, Keys.Left, Keys.Right, Keys.Right, Keys.Right };
+                for (int i = 0; i < setas.Length; i++)
+                {
+                    jogo.Passo(setas[i]);
+                    Assert.Equal(yaw[i], jogo.Campo<Vector2>("Angle").X);
+                }
             }
         }
 
