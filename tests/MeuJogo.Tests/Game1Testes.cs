@@ -8,8 +8,8 @@ using Xunit;
 namespace MeuJogo.Tests
 {
     /// <summary>
-    /// Game1 as the program runs it, with steps and frames that a test can call. The tests of this
-    /// class run one after another, so there is never more than one game at a time.
+    /// Game1 as the program runs it, with steps and frames that a test can call. xunit runs the
+    /// tests of one class one after another, so there is never more than one game at a time.
     /// </summary>
     class Jogo : Game1
     {
