@@ -93,8 +93,8 @@ namespace MeuJogo.Tests
                 Assert.Equal(-88, jogo.Campo<Vector2>("Angle").Y);
 
                 // Yaw steps by one and stays within 0..359.
-                float[] yaw = { 359, 358, 359, 0, 1 };
-                Keys[] setas = { Keys.Left, Keys.Left, Keys.Right, Keys.Right, Keys.Right };
+                float[] yaw = { 359, 358, 359, 0, 1, 0 };
+                Keys[] setas = { Keys.Left, Keys.Left, Keys.Right, Keys.Right, Keys.Right, Keys.Left };
                 for (int i = 0; i < setas.Length; i++)
                 {
                     jogo.Passo(setas[i]);
