@@ -135,8 +135,8 @@ namespace MeuJogo
                 Eye.Z += (float)Math.Sin((Angle.X - 90) * Math.PI / 180) * 1.3f;
             }
 
-            // At is rebuilt every frame as a unit vector from Eye using yaw and pitch. Any change
-            // W or S made to At is therefore overwritten.
+            // At is rebuilt every frame one unit from Eye along yaw and pitch, so it follows the
+            // Eye that W, S, A and D moved.
             At.X = Eye.X + (float)(Math.Cos((Angle.X) * Math.PI / 180) * Math.Cos((Angle.Y) * Math.PI / 180));
             At.Z = Eye.Z + (float)(Math.Sin((Angle.X) * Math.PI / 180) * Math.Cos((Angle.Y) * Math.PI / 180));
             At.Y = Eye.Y + (float)(Math.Sin((Angle.Y) * Math.PI / 180));
